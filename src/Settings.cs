@@ -110,4 +110,34 @@ namespace PrisaLin
         //Gameplay tweaks
         public int MouseSensitivity;
     }
+
+    // Each list follows the items of its combo box in the Configuration dialog, which stores
+    // their indices here.
+    public enum FullscreenResolution
+    {
+        R_1600x1200,
+        R_1280x1024,
+        R_1360x768,
+        R_1280x800,
+        R_1152x864,
+        R_1024x768,
+        R_800x600,
+        R_640x480
+    }
+
+    public enum FSAASamples
+    {
+        F_8X,
+        F_6X,
+        F_4X,
+        F_2X
+    }
+
+    // Follows CheckState: Unchecked, Checked, and Indeterminate, which leaves it to the engine.
+    public enum ThreeState
+    {
+        Off,
+        On,
+        EngineDefault
+    }
 }

@@ -1,0 +1,20 @@
+using System;
+using System.Reflection;
+
+namespace PrisaLin.Tests
+{
+    // Reads the private members of the program and of the engine stand-in.
+    internal static class Reach
+    {
+        private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+
+        public static readonly Type Program = typeof(Settings).Assembly.GetType("PrisaLin.Program");
+
+        // owner is an object, or a Type for a static field.
+        public static T Get<T>(object owner, string name)
+        {
+            Type type = owner as Type ?? owner.GetType();
+            return (T)type.GetField(name, Any).GetValue(owner is Type ? null : owner);
+        }
+    }
+}
