@@ -33,8 +33,8 @@ namespace PrisaLin
             Walking,
             Running
         }
-        //Current animation state
-        private static AnimationStates currentState;
+        //Current animation state - none until the first one is set, so that one plays too
+        private static AnimationStates? currentState;
 
         //Landscape templates
         private static TVLandscape terrain;
