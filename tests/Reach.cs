@@ -3,7 +3,7 @@ using System.Reflection;
 
 namespace PrisaLin.Tests
 {
-    // Reads the private members of the program and of the engine stand-in.
+    // Reads, sets and calls the private members of the program and of the engine stand-in.
     internal static class Reach
     {
         private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
@@ -15,6 +15,17 @@ namespace PrisaLin.Tests
         {
             Type type = owner as Type ?? owner.GetType();
             return (T)type.GetField(name, Any).GetValue(owner is Type ? null : owner);
+        }
+
+        public static void Set(object owner, string name, object value)
+        {
+            Type type = owner as Type ?? owner.GetType();
+            type.GetField(name, Any).SetValue(owner is Type ? null : owner, value);
+        }
+
+        public static void Call(string programMethod)
+        {
+            Program.GetMethod(programMethod, Any).Invoke(null, null);
         }
     }
 }

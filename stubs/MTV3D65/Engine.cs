@@ -17,6 +17,13 @@ namespace MTV3D65
         private IntPtr windowHandle;
         private Form fullscreenWindow;
 
+        // A new engine starts with no textures or materials.
+        public TVEngine()
+        {
+            TVTextureFactory.Names.Clear();
+            TVMaterialFactory.Names.Clear();
+        }
+
         // The stand-in can check no key, so it accepts none.
         public void SetBetaKey(string user, string key)
         {
@@ -71,12 +78,12 @@ namespace MTV3D65
     {
         public int GetTex(string name)
         {
-            return Lookup(TVTextureFactory.Names, name);
+            return Lookup(TVTextureFactory.Names, "texture", name);
         }
 
         public int GetMat(string name)
         {
-            return Lookup(TVMaterialFactory.Names, name);
+            return Lookup(TVMaterialFactory.Names, "material", name);
         }
 
         // 8 bits a channel, alpha highest.
@@ -85,10 +92,14 @@ namespace MTV3D65
             return (int)(a * 255) << 24 | (int)(r * 255) << 16 | (int)(g * 255) << 8 | (int)(b * 255);
         }
 
-        private static int Lookup(Dictionary<string, int> names, string name)
+        // An unknown name is told on standard error and gives -1.
+        private static int Lookup(Dictionary<string, int> names, string kind, string name)
         {
             int id;
-            return names.TryGetValue(name, out id) ? id : -1;
+            if (names.TryGetValue(name, out id))
+                return id;
+            Console.Error.WriteLine("MTV3D65 stand-in: no " + kind + " named '" + name + "'.");
+            return -1;
         }
 
         // Gives name the next id, starting at 1.
