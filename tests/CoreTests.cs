@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.IO;
 using System.Windows.Forms;
 using MTV3D65;
 using Xunit;
@@ -18,19 +17,9 @@ namespace PrisaLin.Tests
             settings.UsesVSync = ThreeState.On;
             settings.UsesFSAA = ThreeState.Off;
             Viewport viewport = new Viewport();
-            TextWriter error = Console.Error;
-            StringWriter refusal = new StringWriter();
-            Console.SetError(refusal);
-            try
-            {
-                Core.Initialize(settings, viewport.Handle);
-            }
-            finally
-            {
-                Console.SetError(error);
-            }
+            string refusal = Reach.ErrorsOf(() => Core.Initialize(settings, viewport.Handle));
 
-            Assert.Contains("'tester' is refused", refusal.ToString());
+            Assert.Contains("'tester' is refused", refusal);
             Assert.Equal(viewport.Handle, Reach.Get<IntPtr>(Core.Engine, "windowHandle"));
             Assert.Equal(Reach.Get<string>(Reach.Program, "BASE_PATH"), Reach.Get<string>(Core.Engine, "searchDirectory"));
             Assert.Equal(true, Reach.Get<bool?>(Core.Engine, "vSync"));

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Windows.Forms;
 using MTV3D65;
 using Xunit;
@@ -25,20 +24,12 @@ namespace PrisaLin.Tests
             Reach.Set(Reach.Program, "doLoop", true);
             Core.Initialize(new Settings(), viewport.Handle);
 
-            TextWriter error = Console.Error;
-            StringWriter errors = new StringWriter();
-            Console.SetError(errors);
-            try
+            setUpErrors = Reach.ErrorsOf(() =>
             {
                 foreach (string init in new[] { "InitMaterials", "LoadTextures", "InitLandscape", "InitMeshes",
                     "InitAtmosphere", "InitGraphicFX", "InitPlayer" })
                     Reach.Call(init);
-            }
-            finally
-            {
-                Console.SetError(error);
-            }
-            setUpErrors = errors.ToString();
+            });
         }
 
         public void Dispose()
@@ -58,16 +49,10 @@ namespace PrisaLin.Tests
             ((IMessageFilter)Core.Input).PreFilterMessage(ref m);
         }
 
-        private void Press(params Keys[] keys)
+        private void Send(int message, params Keys[] keys)
         {
             foreach (Keys key in keys)
-                Hand(WM_KEYDOWN, (long)key, 0);
-        }
-
-        private void Release(params Keys[] keys)
-        {
-            foreach (Keys key in keys)
-                Hand(WM_KEYUP, (long)key, 0);
+                Hand(message, (long)key, 0);
         }
 
         private void MoveMouse(int x, int y)
@@ -112,22 +97,22 @@ namespace PrisaLin.Tests
         [Fact]
         public void WWalksSBacksAndWinsDStrafesOverAAndNoKeyIsIdle()
         {
-            Press(Keys.W);
+            Send(WM_KEYDOWN, Keys.W);
             Frame();
             AssertAt(new TV_3DVECTOR(1092f, 0f, 1629.25f), Player.GetPosition());
             AssertAnimation(110, 149, 0.3f);
 
-            Press(Keys.S);
+            Send(WM_KEYDOWN, Keys.S);
             Frame();
             AssertAt(new TV_3DVECTOR(1092f, 0f, 1629.05f), Player.GetPosition());
 
-            Release(Keys.W, Keys.S);
-            Press(Keys.A, Keys.D);
+            Send(WM_KEYUP, Keys.W, Keys.S);
+            Send(WM_KEYDOWN, Keys.A, Keys.D);
             Frame();
             AssertAt(new TV_3DVECTOR(1092.2f, 0f, 1629.05f), Player.GetPosition());
             AssertAnimation(110, 149, 0.3f);
 
-            Release(Keys.A, Keys.D);
+            Send(WM_KEYUP, Keys.A, Keys.D);
             Frame();
             AssertAt(new TV_3DVECTOR(1092.2f, 0f, 1629.05f), Player.GetPosition());
             AssertAnimation(0, 100, 0.1f);
@@ -136,7 +121,7 @@ namespace PrisaLin.Tests
         [Fact]
         public void ShiftWithWRuns()
         {
-            Press(Keys.ShiftKey, Keys.W);
+            Send(WM_KEYDOWN, Keys.ShiftKey, Keys.W);
             Frame();
             AssertAt(new TV_3DVECTOR(1092f, 0f, 1629.5f), Player.GetPosition());
             AssertAnimation(181, 215, 0.4f);
@@ -148,7 +133,7 @@ namespace PrisaLin.Tests
             MoveMouse(100, 100);
             MoveMouse(120, 130);
             Hand(WM_MOUSEWHEEL, 120 << 16, 0);
-            Press(Keys.W);
+            Send(WM_KEYDOWN, Keys.W);
             Frame();
 
             // Turned 10 degrees left and pitched up to -10, 7.6 away; W follows the turn.
@@ -163,7 +148,7 @@ namespace PrisaLin.Tests
             AssertAt(new TV_3DVECTOR(player.x, 4f, player.z), Reach.Get<TV_3DVECTOR>(camera, "lookAt"));
 
             // Pitched to 40 the camera would go under the ground; the player floated off it.
-            Release(Keys.W);
+            Send(WM_KEYUP, Keys.W);
             MoveMouse(120, 230);
             Player.SetPosition(player.x, 3f, player.z);
             Frame();
@@ -174,7 +159,7 @@ namespace PrisaLin.Tests
         [Fact]
         public void MainLoopRunsAWholeFrameAndEndsOnTheFirstFrameWithEscHeld()
         {
-            Press(Keys.W, Keys.Escape);
+            Send(WM_KEYDOWN, Keys.W, Keys.Escape);
             Reach.Call("MainLoop");
             AssertAt(new TV_3DVECTOR(1092f, 0f, 1629.25f), Player.GetPosition());
         }

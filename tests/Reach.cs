@@ -1,9 +1,11 @@
 using System;
+using System.IO;
 using System.Reflection;
 
 namespace PrisaLin.Tests
 {
-    // Reads, sets and calls the private members of the program and of the engine stand-in.
+    // Reads, sets and calls the private members of the program and of the engine stand-in, and
+    // catches standard error.
     internal static class Reach
     {
         private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
@@ -26,6 +28,23 @@ namespace PrisaLin.Tests
         public static void Call(string programMethod)
         {
             Program.GetMethod(programMethod, Any).Invoke(null, null);
+        }
+
+        // What the action writes to standard error.
+        public static string ErrorsOf(Action action)
+        {
+            TextWriter error = Console.Error;
+            StringWriter errors = new StringWriter();
+            Console.SetError(errors);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Console.SetError(error);
+            }
+            return errors.ToString();
         }
     }
 }
