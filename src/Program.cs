@@ -180,9 +180,10 @@ namespace PrisaLin
                 house.Render();
                 water.Render();
 
-                // The shield and cuirass are attached to the actor's bones, so they are drawn
-                // after the actor has been rendered.
+                // The weapon, shield and cuirass are attached to the actor's bones, so they are
+                // drawn after the actor has been rendered.
                 player.Render(true);
+                weapon.Render();
                 shield.Render();
                 cuirass.Render();
 
@@ -358,6 +359,7 @@ namespace PrisaLin
             water.Render();
 
             //Render the player's weapons
+            weapon.Render();
             shield.Render();
             cuirass.Render();
 
@@ -386,6 +388,7 @@ namespace PrisaLin
             player.Render(true);
 
             //Render the player's weapons
+            weapon.Render();
             shield.Render();
             cuirass.Render();
 
@@ -409,6 +412,7 @@ namespace PrisaLin
             player.Render(true);
 
             //Render the player's weapons
+            weapon.Render();
             shield.Render();
             cuirass.Render();
 
@@ -624,7 +628,6 @@ namespace PrisaLin
         {
             //Create a weapon for the character
             weapon = Core.Scene.CreateMeshBuilder();
-            // The weapon is loaded and attached, but the main loop has no render call for it.
             weapon.LoadTVM(@"Models\w_a\Guardians_Claymore.TVM", true, true);
             weapon.SetMaterial(Core.Globals.GetMat("Shiny"));
             weapon.SetLightingMode(CONST_TV_LIGHTINGMODE.TV_LIGHTING_BUMPMAPPING_TANGENTSPACE);
