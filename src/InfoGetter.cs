@@ -149,9 +149,9 @@ namespace PrisaLin
             settings.Resolution = (FullscreenResolution)cboResolution.SelectedIndex;
             // CheckState is Unchecked 0, Checked 1, Indeterminate 2, and ThreeState is cast
             // through these same numbers both ways.
-            settings.UsesFSAA = (ThreeState)(int)chkFSAA.CheckState;
+            settings.UsesFSAA = (ThreeState)chkFSAA.CheckState;
             settings.FsaaSamples = (FSAASamples)cboFSAA.SelectedIndex;
-            settings.UsesVSync = (ThreeState)(int)chkVSync.CheckState;
+            settings.UsesVSync = (ThreeState)chkVSync.CheckState;
         }
 
         // Assigns the program's settings to the form.
@@ -166,8 +166,8 @@ namespace PrisaLin
                 cboFSAA.SelectedIndex = (int)settings.FsaaSamples;
                 // Setting CheckState here raises CheckStateChanged, which enables cboFSAA only
                 // when the box is Checked.
-                chkVSync.CheckState = (CheckState)(ThreeState)(int)settings.UsesVSync;
-                chkFSAA.CheckState = (CheckState)(ThreeState)(int)settings.UsesFSAA;
+                chkVSync.CheckState = (CheckState)settings.UsesVSync;
+                chkFSAA.CheckState = (CheckState)settings.UsesFSAA;
             }
         }
 
