@@ -36,7 +36,7 @@ namespace PrisaLin
 
             // Add event handlers
             rbnFullscreen.CheckedChanged += new EventHandler(
-                delegate(Object a, EventArgs b)
+                delegate(Object sender, EventArgs e)
                 {
                     // Resolution only matters in fullscreen mode
                     cboResolution.Enabled = rbnFullscreen.Checked;
@@ -45,7 +45,7 @@ namespace PrisaLin
             // Both handlers are attached before AssignInfo runs, so restored values also enable or
             // disable the two combo boxes.
             chkFSAA.CheckStateChanged += new EventHandler(
-                delegate(Object a, EventArgs b)
+                delegate(Object sender, EventArgs e)
                 {
                     // Number of samples in MSAA matters only if we're using it
                     cboFSAA.Enabled = (chkFSAA.CheckState == CheckState.Checked);
@@ -58,7 +58,7 @@ namespace PrisaLin
 
             // ... And last, but not least, ADD AN EVENT HANDLER THAT WILL TAKE THE INFORMATION WHEN THE USER CLICKS 'PROCEED'!
             btnProceed.Click += new EventHandler(
-                delegate(Object a, EventArgs b)
+                delegate(Object sender, EventArgs e)
                 {
                     // SaveInfo writes from settings, so RecordInfo must run first. Otherwise a
                     // first run would have no settings to write.

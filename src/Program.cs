@@ -286,8 +286,8 @@ namespace PrisaLin
             int x = 0, y = 0, z = 0;
             // GetMouseState fills these by ref. x and y are movement since the last read, and z is
             // the wheel.
-            bool b1 = false, b2 = false, b3 = false, b4 = false;
-            Core.Input.GetMouseState(ref x, ref y, ref b1, ref b2, ref b3, ref b4, ref z);
+            bool button1 = false, button2 = false, button3 = false, button4 = false;
+            Core.Input.GetMouseState(ref x, ref y, ref button1, ref button2, ref button3, ref button4, ref z);
 
             //Modify camera based on mouse movements
             cameraDistance += z / 50f;
