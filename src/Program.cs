@@ -535,7 +535,7 @@ namespace PrisaLin
         {
             //Create the house mesh
             house = Core.Scene.CreateMeshBuilder();
-            // The house is placed about 28 units from the player's start at 1092, 1629, so it is
+            // The house is placed about 36 units from the player's start at 1092, 1629, so it is
             // in view at launch.
             house.LoadTVM(@"Models\Buildings\Human_building_2st.TVM", true, true);
             house.SetMaterial(Core.Globals.GetMat("Matte"));
